@@ -22,6 +22,16 @@ namespace System.Windows
 
         public UIElement RootVisual { get; set; }
 
+        internal void OnStartup(StartupEventArgs e)
+        {
+            this.Startup?.Invoke(this, e);
+        }
+
+        internal void OnExit()
+        {
+            this.Exit?.Invoke(this, EventArgs.Empty);
+        }
+
         // resourceLocator is "/<assembly>;component/<file>.xaml".
         public static void LoadComponent(object component, Uri resourceLocator)
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows;
 using SilverLightDigitalClock;
@@ -17,6 +18,19 @@ namespace SilverlightDigitalClock.Tests
             return string.Concat(Segments.Select(name => ((UIElement)digit.FindName(name)).Opacity == 1 ? '1' : '0'));
         }
 
+        private static string Read(Application app)
+        {
+            var clock = (FrameworkElement)app.RootVisual;
+            return string.Concat(new[] { "Hour1", "Hour2", "Minute1", "Minute2", "Second1", "Second2" }
+                .Select(name => Array.IndexOf(Lit, Shown((FrameworkElement)clock.FindName(name)))));
+        }
+
+        private static void RunUntil(Application app, Func<bool> done)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(5);
+            Plugin.Run(app, () => done() || DateTime.Now > deadline);
+        }
+
         [Fact]
         public void DigitLightsTheSegmentsOfEachNumberAndBlanksOthers()
         {
@@ -26,6 +40,20 @@ namespace SilverlightDigitalClock.Tests
                 digit.SetNumberToDisplay(number);
                 Assert.Equal(number < 10 ? Lit[number] : "0000000", Shown(digit));
             }
+        }
+
+        [Fact]
+        public void ClockCountsFromTheInitParamsAndRollsOver()
+        {
+            Application app = Plugin.Start("Hours=23,Minutes=59,Seconds=58");
+            RunUntil(app, () => Read(app) == "235958");
+            Assert.Equal("235958", Read(app));
+            RunUntil(app, () => Read(app) == "000000");
+            Assert.Equal("000000", Read(app));
+
+            app = Plugin.Start("Minutes=5");
+            RunUntil(app, () => Read(app) == "000500");
+            Assert.Equal("000500", Read(app));
         }
     }
 }
