@@ -32,6 +32,11 @@ namespace System.Windows
             this.Exit?.Invoke(this, EventArgs.Empty);
         }
 
+        internal void OnUnhandledException(ApplicationUnhandledExceptionEventArgs e)
+        {
+            this.UnhandledException?.Invoke(this, e);
+        }
+
         // resourceLocator is "/<assembly>;component/<file>.xaml".
         public static void LoadComponent(object component, Uri resourceLocator)
         {

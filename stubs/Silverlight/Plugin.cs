@@ -40,7 +40,7 @@ namespace System.Windows
                 parameters[keyValue[0].Trim()] = keyValue.Length > 1 ? keyValue[1].Trim() : "";
             }
             Application app = new SilverLightDigitalClock.App();
-            app.OnStartup(new StartupEventArgs(parameters));
+            Guard(app, () => app.OnStartup(new StartupEventArgs(parameters)));
             return app;
         }
 
@@ -54,12 +54,29 @@ namespace System.Windows
                 {
                     continue;
                 }
-                work();
+                Guard(app, work);
                 string screen = Draw(app.RootVisual);
                 if (screen != shown)
                 {
                     Console.WriteLine(screen);
                     shown = screen;
+                }
+            }
+        }
+
+        private static void Guard(Application app, Action work)
+        {
+            try
+            {
+                work();
+            }
+            catch (Exception exception)
+            {
+                var e = new ApplicationUnhandledExceptionEventArgs(exception);
+                app.OnUnhandledException(e);
+                if (!e.Handled)
+                {
+                    throw;
                 }
             }
         }

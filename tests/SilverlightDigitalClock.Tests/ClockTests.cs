@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using SilverLightDigitalClock;
@@ -54,6 +55,17 @@ namespace SilverlightDigitalClock.Tests
             app = Plugin.Start("Minutes=5");
             RunUntil(app, () => Read(app) == "000500");
             Assert.Equal("000500", Read(app));
+        }
+
+        [Fact]
+        public void UnhandledErrorIsThrownInTheHostingPageAndTheRunGoesOn()
+        {
+            var page = new StringWriter();
+            Console.SetError(page);
+            Application app = Plugin.Start("Hours=abc");
+            RunUntil(app, () => page.ToString().Length > 0);
+            Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight 2 Application The input string 'abc' was not in a correct format.", page.ToString());
+            Assert.Null(app.RootVisual);
         }
     }
 }
