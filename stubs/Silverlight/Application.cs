@@ -70,7 +70,7 @@ namespace System.Windows
             foreach (XElement child in element.Elements().Where(e => !e.Name.LocalName.Contains('.')))
             {
                 string space = child.Name.NamespaceName;
-                string type = (space.StartsWith("clr-namespace:") ? space.Substring(14) : "System.Windows.Controls") + "." + child.Name.LocalName;
+                string type = (space.StartsWith("clr-namespace:") ? space.Substring("clr-namespace:".Length) : "System.Windows.Controls") + "." + child.Name.LocalName;
                 var created = (UIElement)Activator.CreateInstance(typeof(Application).Assembly.GetType(type, true));
                 Build(created, child, names);
                 if (target is Panel panel)
